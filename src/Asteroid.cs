@@ -45,7 +45,7 @@ namespace GalviRia
 
         public void Draw()
         {
-            Raylib.DrawCircle((int)pos.X, (int)pos.Y, radius, Color.DARKGRAY);
+            Raylib.DrawCircle((int)pos.X, (int)pos.Y, radius, Color.DarkGray);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace GalviRia
 
         public void Draw() 
         { 
-            Raylib.DrawCircleV(pos, 5, Color.WHITE);
+            Raylib.DrawCircleV(pos, 5, Color.White);
         }
     }
 }

@@ -23,15 +23,17 @@ namespace GalviRia
         public void Update()
         {
             // The key state converts to 0 or 1, so the turn only applies while the key is held.
-            rotation -= Convert.ToInt32(Raylib.IsKeyDown(KeyboardKey.A)) * Raylib.GetFrameTime() * rotationSpeed;
-            rotation += Convert.ToInt32(Raylib.IsKeyDown(KeyboardKey.D)) * Raylib.GetFrameTime() * rotationSpeed;
+            rotation -= Convert.ToInt32((bool)Raylib.IsKeyDown(KeyboardKey.A)) * Raylib.GetFrameTime() * rotationSpeed;
+            rotation += Convert.ToInt32((bool)Raylib.IsKeyDown(KeyboardKey.D)) * Raylib.GetFrameTime() * rotationSpeed;
 
-            // Each frame, speed shrinks by the previous frame's velocity scaled by frame time.
+            // Each frame, speed shrinks by the previous frame's velocity scaled by frame time, so
+            // once thrust is released the ship slows toward a stop whatever way it faces.
             speed -= Raylib.GetFrameTime() * velocity;
 
 
             Vector2 foreward = GetFacingDirection();
-            velocity = foreward * speed;
+            speed += Convert.ToInt32((bool)Raylib.IsKeyDown(KeyboardKey.W)) * Raylib.GetFrameTime() * accelerationSpeed * foreward;
+            velocity = speed;
 
             pos += Raylib.GetFrameTime() * speed;
 
@@ -57,7 +59,7 @@ namespace GalviRia
         {
             // Setting the origin to half the size makes the texture rotate around its centre at
             // pos.
-            Raylib.DrawTexturePro(Assets.shipTexture, new Rectangle(0, 0, Assets.shipTexture.width, Assets.shipTexture.height), new Rectangle(pos.X, pos.Y, size.X, size.Y), new Vector2(size.X / 2, size.Y / 2), rotation, Color.WHITE);
+            Raylib.DrawTexturePro(Assets.shipTexture, new Rectangle(0, 0, Assets.shipTexture.Width, Assets.shipTexture.Height), new Rectangle(pos.X, pos.Y, size.X, size.Y), new Vector2(size.X / 2, size.Y / 2), rotation, Color.White);
         }
     }
 }

@@ -24,16 +24,17 @@ namespace GalviRia
         {
             // Holding both arrow keys cancels the turn, because the two lines add opposite
             // amounts.
-            rotation -= Convert.ToInt32(Raylib.IsKeyDown(KeyboardKey.LEFT)) * Raylib.GetFrameTime() * rotationSpeed;
-            rotation += Convert.ToInt32(Raylib.IsKeyDown(KeyboardKey.RIGHT)) * Raylib.GetFrameTime() * rotationSpeed;
+            rotation -= Convert.ToInt32((bool)Raylib.IsKeyDown(KeyboardKey.Left)) * Raylib.GetFrameTime() * rotationSpeed;
+            rotation += Convert.ToInt32((bool)Raylib.IsKeyDown(KeyboardKey.Right)) * Raylib.GetFrameTime() * rotationSpeed;
 
-            // Speed shrinks by the previous velocity times the frame time, in the same way as for
-            // player 1.
+            // Speed shrinks toward zero by the previous velocity times the frame time, in the same
+            // way as for player 1.
             speed -= Raylib.GetFrameTime() * velocity;
 
 
             Vector2 foreward = GetFacingDirection();
-            velocity = foreward * speed;
+            speed += Convert.ToInt32((bool)Raylib.IsKeyDown(KeyboardKey.Up)) * Raylib.GetFrameTime() * accelerationSpeed * foreward;
+            velocity = speed;
 
             pos += Raylib.GetFrameTime() * speed;
 
@@ -56,7 +57,7 @@ namespace GalviRia
         public void Draw()
         {
             // Draws with ship2Texture, centred on pos and rotated by rotation degrees.
-            Raylib.DrawTexturePro(Assets.ship2Texture, new Rectangle(0, 0, Assets.ship2Texture.width, Assets.ship2Texture.height), new Rectangle(pos.X, pos.Y, size.X, size.Y), new Vector2(size.X / 2, size.Y / 2), rotation, Color.WHITE);
+            Raylib.DrawTexturePro(Assets.ship2Texture, new Rectangle(0, 0, Assets.ship2Texture.Width, Assets.ship2Texture.Height), new Rectangle(pos.X, pos.Y, size.X, size.Y), new Vector2(size.X / 2, size.Y / 2), rotation, Color.White);
         }
     }
 }
