@@ -32,8 +32,8 @@ namespace GalviRia
             speed -= Raylib.GetFrameTime() * velocity;
 
 
-            Vector2 foreward = GetFacingDirection();
-            speed += Convert.ToInt32((bool)Raylib.IsKeyDown(KeyboardKey.Up)) * Raylib.GetFrameTime() * accelerationSpeed * foreward;
+            Vector2 forward = GetFacingDirection();
+            speed += Convert.ToInt32((bool)Raylib.IsKeyDown(KeyboardKey.Up)) * Raylib.GetFrameTime() * accelerationSpeed * forward;
             velocity = speed;
 
             pos += Raylib.GetFrameTime() * speed;
