@@ -51,8 +51,7 @@ namespace GalviRia
         /// </summary>
         public Vector2 GetFacingDirection()
         {
-            Vector2 dir = new Vector2(MathF.Cos((rotation - 90) * (MathF.PI / 180)), MathF.Sin((rotation - 90) * (MathF.PI / 180)));
-            return dir;
+            return new Vector2(MathF.Cos((rotation - 90) * (MathF.PI / 180)), MathF.Sin((rotation - 90) * (MathF.PI / 180)));
         }
 
         public void Draw()
